@@ -1,0 +1,9 @@
+namespace MQTT
+{
+    public enum LicenseCode
+    {
+        OK,
+        NOTFOUND,
+        FAIL
+    }
+}
