@@ -4,7 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build example/Example.csproj
 dotnet build tests/Tests.csproj
-export MQTT_TEST_PORT=${MQTT_TEST_PORT:-18830}
+export MQTT_TEST_PORT=${MQTT_TEST_PORT:-61883}
 conf=$(mktemp)
 printf 'listener %s 127.0.0.1\nallow_anonymous true\n' "$MQTT_TEST_PORT" > "$conf"
 mosquitto -c "$conf" >/dev/null 2>&1 &

@@ -85,12 +85,12 @@ namespace MQTT
 
         public bool Connect()
         {
-            ConnectAsync();
+            Task connecting = ConnectAsync();
 
             for (var i = 0; i < _ChannelAddress.Length; i++)
             {
             }
-            return true;
+            return !connecting.IsFaulted;
         }
 
         public async Task ConnectAsync()
@@ -104,7 +104,7 @@ namespace MQTT
                 string mqttUser = _ChannelAddress[2];
                 string mqttPassword = _ChannelAddress[3];
                 bool clean = Convert.ToBoolean(_ChannelAddress[5]);
-                int mqttPort = Convert.ToInt16(_ChannelAddress[1]);
+                int mqttPort = Convert.ToUInt16(_ChannelAddress[1]);
                 bool mqttSecure = false;
                 var messageBuilder = new MqttClientOptionsBuilder()
                     .WithClientId(clientId)
@@ -149,6 +149,7 @@ namespace MQTT
                     message.Timestamp = DateTime.Now;
                     if (buf_message != null)
                     {
+                        lock (buf_message)
                         for (int i = 0; i < buf_message.Count; i++)
                         {
                             if (buf_message[i].Topic == message.Topic)
@@ -174,12 +175,11 @@ namespace MQTT
                 {
                     status_connect = true;
                     Thread.Sleep(2000);
-                    client.StartAsync(managedOptions);
                 });
             }
             catch (Exception ex)
             {
-                client.StartAsync(managedOptions);
+                throw;
             }
         }
 
@@ -207,6 +207,7 @@ namespace MQTT
         }
         public void Dispose()
         {
+            Disconnect();
         }
         #region Read//
 
@@ -256,7 +257,8 @@ namespace MQTT
                                         }
                                     }
                                 }
-                                buf_message.Add(_message);
+                                lock (buf_message)
+                                    buf_message.Add(_message);
                                 client.SubscribeAsync(new TopicFilterBuilder()
                                 .WithTopic(tagname)
                                 .WithQualityOfServiceLevel((MqttQualityOfServiceLevel)_message.QOS)
@@ -312,8 +314,8 @@ namespace MQTT
                                             }
                                             break;
                                         case "Short":
-                                            if (temp > 32768.0)
-                                                ret.Value = "32768";
+                                            if (temp > 32767.0)
+                                                ret.Value = "32767";
                                             else if (temp < -32768)
                                                 ret.Value = "-32768";
                                             else
@@ -325,8 +327,8 @@ namespace MQTT
                                             }
                                             break;
                                         case "DWord":
-                                            if (temp > 4294967296.0)
-                                                ret.Value = "4294967296";
+                                            if (temp > 4294967295.0)
+                                                ret.Value = "4294967295";
                                             else if (temp < 0)
                                                 ret.Value = "0";
                                             else
@@ -338,8 +340,8 @@ namespace MQTT
                                             }
                                             break;
                                         case "Long":
-                                            if (temp > 9223372036854775807.0)
-                                                ret.Value = "9223372036854775808";
+                                            if (temp >= 9223372036854775807.0)
+                                                ret.Value = "9223372036854775807";
                                             else if (temp < -9223372036854775808.0)
                                                 ret.Value = "-9223372036854775808";
                                             else

@@ -56,6 +56,8 @@ namespace MQTT
                 }
                 catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
                 this.Parent.Dispose();
             }

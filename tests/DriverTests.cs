@@ -65,6 +65,12 @@ namespace MQTT.Tests
         [Fact]
         public void ApplyConnectsAndMessageLandsInBuffer()
         {
+            var unparsed = new S7MQTT();
+            Form form = Host.Show(unparsed.ctlChannelAddress);
+            Host.Find<TextBox>(form, "txtPort").Text = "x";
+            Host.Find<Button>(form, "btnApply").PerformClick();
+            Assert.False(form.IsDisposed);
+            Assert.False(unparsed.client.IsStarted);
             Mosquitto("mosquitto_pub", "-t setup/x -m hello -r -q 1").WaitForExit();
             S7MQTT driver = Connect("setup/x");
             Assert.Equal("127.0.0.1!" + Port + "!YOUR_USERNAME!YOUR_PASSWORD!15!True!True!120000!", driver.ChannelAddress);

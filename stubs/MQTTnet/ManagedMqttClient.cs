@@ -1,6 +1,7 @@
 // Small replacement of the MQTTnet 3 managed client that the driver calls (MQTTnet 3 is not served here):
 // a real MQTT 3.1.1 client over TCP. It connects in the background and retries after the reconnect delay,
 // sends its subscriptions on each connect and queues what is published while it is not connected.
+// Its disconnected handler runs when a connection ends or fails, and when the client is stopped.
 using MQTTnet.Client;
 using MQTTnet.Client.Options;
 using MQTTnet.Extensions.ManagedClient;
@@ -148,12 +149,13 @@ namespace MQTTnet.Extensions.ManagedClient
                 }
                 lock (sync)
                 {
-                    if (token.IsCancellationRequested)
-                        return;
-                    stream = null;
+                    if (!token.IsCancellationRequested)
+                        stream = null;
                 }
                 if (disconnectedHandler != null)
                     disconnectedHandler(EventArgs.Empty);
+                if (token.IsCancellationRequested)
+                    return;
                 await Task.Delay(options.AutoReconnectDelay, token).ContinueWith(t => { });
             }
         }
