@@ -404,7 +404,7 @@ namespace MQTT
                     case "Bool":
                         if (sb.Value == "0" || sb.Value == "1")
                         { 
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
@@ -413,7 +413,7 @@ namespace MQTT
                         ushort v1;
                         if (UInt16.TryParse(sb.Value, out v1))
                         {
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
@@ -422,7 +422,7 @@ namespace MQTT
                         Int16 v2;
                         if (Int16.TryParse(sb.Value, out v2))
                         {
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
@@ -431,7 +431,7 @@ namespace MQTT
                         uint v3;
                         if (uint.TryParse(sb.Value, out v3))
                         {
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
@@ -440,7 +440,7 @@ namespace MQTT
                         long v4;
                         if (Int64.TryParse(sb.Value, out v4))
                         {
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
@@ -449,7 +449,7 @@ namespace MQTT
                         float v5;
                         if (float.TryParse(sb.Value, out v5))
                         {
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
@@ -458,13 +458,13 @@ namespace MQTT
                         Double v6;
                         if (Double.TryParse(sb.Value, out v6))
                         {
-                            PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                            PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                             return "Good";
                         }
                         else
                             return "Wrong";
                     case "String":
-                        PublishAsync(tagname, format_write(sb.Value), (bool)retainflag, (int)qos);
+                        PublishAsync(tagname, format_write(sb.Value), retainflag, qos);
                         return "Good";
                     default:
                         return "Good";
@@ -490,8 +490,7 @@ namespace MQTT
 
         public string format_write(string parameter)
         {
-            String ret = parameter;
-            return ret;
+            return parameter;
         }
 
         public void GetValue()
