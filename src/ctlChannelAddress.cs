@@ -80,11 +80,11 @@ namespace MQTT
         {
             try
             {
-                if (e.KeyChar == 13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     btnApply_Click(new object(), new EventArgs());
                 }
-                else if (e.KeyChar == 27)
+                else if (e.KeyChar == (char)Keys.Escape)
                 {
                     this.Parent.Dispose();
                 }

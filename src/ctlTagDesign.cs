@@ -41,9 +41,9 @@ namespace MQTT
 
         private void iCheckKey(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 btnApply_Click(sender, e);
-            else if (e.KeyChar == 27)
+            else if (e.KeyChar == (char)Keys.Escape)
                 this.Parent.Dispose();
         }
     }
